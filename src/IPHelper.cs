@@ -25,10 +25,8 @@ namespace FenroFen
                 //if at least one is not working it's not IP address
                 try
                 {
-                    // byte.Parse rejects empty parts and values over 255. It accepts surrounding
-                    // whitespace and a sign, so " 1" and "+1" pass here, although the regex check
-                    // in WMIHelper rejects them.
-                    byte.Parse(octet);
+                    // byte.Parse rejects empty parts and values over 255.
+                    byte.Parse(octet, System.Globalization.NumberStyles.None);
                 }
                 catch
                 {
