@@ -25,7 +25,7 @@ namespace FenroFen
                 //if at least one is not working it's not IP address
                 try
                 {
-                    // byte.Parse rejects empty parts and values over 255.
+                    // Only digits are taken; empty parts and values over 255 are rejected.
                     byte.Parse(octet, System.Globalization.NumberStyles.None);
                 }
                 catch
