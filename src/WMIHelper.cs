@@ -133,21 +133,10 @@ namespace FenroFen
                     // IPAddress holds both IPv4 and IPv6 entries, and IPSubnet holds prefix
                     // lengths for IPv6. The filter keeps only dotted IPv4 forms. Each list is
                     // filtered on its own.
-                    string[] _tmpIP = (string[])oMObject["IPAddress"];
-                    string[] _tmpIP4 = getOnlyIP4Addreses(_tmpIP);
-                    ipAdresses = _tmpIP4;
-
-                    string[] _tmpSubnet = (string[])oMObject["IPSubnet"];
-                    string[] _tmpSubnet4 = getOnlyIP4Addreses(_tmpSubnet);
-                    subnets = _tmpSubnet4;
-
-                    string[] _tmpGateway = (string[])oMObject["DefaultIPGateway"];
-                    string[] _tmpGateway4 = getOnlyIP4Addreses(_tmpGateway);
-                    gateways = _tmpGateway4;
-
-                    string[] _tmpDnses = (string[])oMObject["DNSServerSearchOrder"];
-                    string[] _tmpDnses4 = getOnlyIP4Addreses(_tmpDnses);
-                    dnses = _tmpDnses4;
+                    ipAdresses = getOnlyIP4Addreses((string[])oMObject["IPAddress"]);
+                    subnets = getOnlyIP4Addreses((string[])oMObject["IPSubnet"]);
+                    gateways = getOnlyIP4Addreses((string[])oMObject["DefaultIPGateway"]);
+                    dnses = getOnlyIP4Addreses((string[])oMObject["DNSServerSearchOrder"]);
                     break;
                 }
             }
