@@ -56,8 +56,7 @@ namespace FenroFen
                     // search order clears the fixed DNS list so the servers can come from DHCP.
                     ManagementBaseObject setDNS = oMObject.GetMethodParameters("SetDNSServerSearchOrder");
                     setDNS["DNSServerSearchOrder"] = null;
-                    ManagementBaseObject newDHCP = null;
-                    newDHCP = oMObject.GetMethodParameters("EnableDHCP");
+                    ManagementBaseObject newDHCP = oMObject.GetMethodParameters("EnableDHCP");
                     oMObject.InvokeMethod("EnableDHCP", newDHCP, null);
                     oMObject.InvokeMethod("SetDNSServerSearchOrder", setDNS, null);
                     // Only the first matching adapter is changed.
