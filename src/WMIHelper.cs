@@ -127,7 +127,7 @@ namespace FenroFen
             foreach (ManagementObject oMObject in networkComponents)
             {
 
-                if ((Boolean)oMObject["ipEnabled"] && oMObject["Caption"].Equals(nicName))
+                if ((Boolean)oMObject["IPEnabled"] && oMObject["Caption"].Equals(nicName))
                 {
                     // IPAddress holds both IPv4 and IPv6 entries, and IPSubnet holds prefix
                     // lengths for IPv6. The filter keeps only dotted IPv4 forms. Each list is
@@ -151,7 +151,7 @@ namespace FenroFen
             ManagementObjectCollection networkComponents = oMClass.GetInstances();
             foreach (ManagementObject oMObject in networkComponents)
             {
-                if ((Boolean)oMObject["ipEnabled"])
+                if ((Boolean)oMObject["IPEnabled"])
                 {
                     // These Caption values are the names the other methods match against.
                     names.Add(oMObject["Caption"]);
