@@ -30,8 +30,8 @@ namespace FenroFen
                     string msiExecExePath = system32Path + @"\msiexec.exe";
                     // Quotes are stripped so the value cannot end the quoted argument passed to
                     // msiexec /x. The process is not awaited, and the form never opens.
-                    ProcessStartInfo _myInfo = new ProcessStartInfo(msiExecExePath, "/x \"" + uParm.Replace("\"", "") + "\"");
-                    Process.Start(_myInfo);
+                    ProcessStartInfo uninstallInfo = new ProcessStartInfo(msiExecExePath, "/x \"" + uParm.Replace("\"", "") + "\"");
+                    Process.Start(uninstallInfo);
                     Application.Exit();
                     cont = false;
                     
